@@ -1,0 +1,9 @@
+using System;
+
+namespace Peak.Core
+{
+    public class SprintPlaningException : Exception
+    {
+        public SprintPlaningException() { }
+    }
+}

@@ -1,0 +1,25 @@
+using FluentNHibernate.Automapping;
+using FluentNHibernate.Automapping.Alterations;
+using FluentNHibernate.Conventions.Helpers;
+using Peak.Core;
+
+namespace Peak.Data.NHibernateMaps
+{
+	/// <summary>
+	/// Maps a bug change record; the type is stored by the BugChangeType custom type and can't be
+	/// null.
+	/// </summary>
+	public class BugChangeMap : IAutoMappingOverride<BugChange>
+    {
+        public void Override(AutoMapping<BugChange> mapping)
+        {
+            mapping.Id(x => x.Id, "id").UnsavedValue(0).GeneratedBy.Identity();
+
+            mapping.Map(x => x.Date);
+            mapping.Map(x => x.NewValue);
+            mapping.Map(x => x.OldValue);
+
+            mapping.Map(x => x.Type).CustomType(typeof (BugChangeType)).Not.Nullable();
+        }
+    }
+}
