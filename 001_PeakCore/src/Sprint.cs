@@ -46,20 +46,20 @@ namespace Peak.Core
                             Project.CurrentSprint = this;
                         }                        
                     }
-                    if (_status == SprintStatus.Unassigned && value == SprintStatus.InProgress)
+                    if (_status == SprintStatus.Planning && value == SprintStatus.InProgress)
                     {
                         // Starting a sprint records its opening remaining effort as the first
                         // burndown point.
                         AddBurndownEffort(DateTime.Now, RemainingEffort);
                     }
-                    if (value == SprintStatus.Unassigned)
+                    if (value == SprintStatus.Planning)
                     {
-                        // Moving back to Unassigned drops all recorded burndown.
+                        // Moving back to Planning drops all recorded burndown.
                         Burndown.Clear();
                     }
-                    // Any state other than Unassigned needs every task and bug to have an
+                    // Any state other than Planning needs every task and bug to have an
                     // estimate.
-                    if (value != SprintStatus.Unassigned && !AllEstimated())
+                    if (value != SprintStatus.Planning && !AllEstimated())
                     {
                         throw new NotEstimatedException();
                     }

@@ -33,7 +33,7 @@ namespace Peak.Core
                 if (_status != value)
                 {
                     // Work may not start on a story while its sprint is still being planned.
-                    if (value != StoryStatus.ToDo && Sprint != null && Sprint.Status == SprintStatus.Unassigned)
+                    if (value != StoryStatus.ToDo && Sprint != null && Sprint.Status == SprintStatus.Planning)
                     {
                         throw new SprintPlaningException();
                     }
@@ -164,7 +164,7 @@ namespace Peak.Core
         public virtual void AddTask(Task task)
         {
             // Once a sprint has been planned, new work must come with an estimate.
-            if (task.EstimatedEffort == TimeSpan.Zero && Sprint != null && Sprint.Status != SprintStatus.Unassigned)
+            if (task.EstimatedEffort == TimeSpan.Zero && Sprint != null && Sprint.Status != SprintStatus.Planning)
             {
                 throw new NotEstimatedException();
             }
@@ -201,7 +201,7 @@ namespace Peak.Core
 
         public virtual void AddBug(Bug bug)
         {
-            if (bug.EstimatedEffort == TimeSpan.Zero && Sprint != null && Sprint.Status != SprintStatus.Unassigned)
+            if (bug.EstimatedEffort == TimeSpan.Zero && Sprint != null && Sprint.Status != SprintStatus.Planning)
             {
                 throw new NotEstimatedException();
             }

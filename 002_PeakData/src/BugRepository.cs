@@ -70,19 +70,19 @@ namespace Peak.Data{
                 criteria.Add(disjunction);
             }
 
-            // Status is a flag set: each selected flag adds an OR branch, e.g. New|Fixed keeps
-            // bugs that are New or Fixed.
-            if (filter.Status != FilterBugStatus.All)
+            // Status is a flag set: each selected flag adds an OR branch, e.g. ToDo|ReadyForTest keeps
+            // bugs that are ToDo or ReadyForTest. No flag at all leaves the list unfiltered.
+            if (filter.Status != FilterBugStatus.None)
             {
                 Disjunction disjunction = Restrictions.Disjunction();
-                if ((filter.Status & FilterBugStatus.New) == FilterBugStatus.New)
-                    disjunction.Add<Bug>(f => f.Status == BugStatus.New);
-                if ((filter.Status & FilterBugStatus.Completed) == FilterBugStatus.Completed)
-                    disjunction.Add<Bug>(f => f.Status == BugStatus.Completed);
+                if ((filter.Status & FilterBugStatus.ToDo) == FilterBugStatus.ToDo)
+                    disjunction.Add<Bug>(f => f.Status == BugStatus.ToDo);
+                if ((filter.Status & FilterBugStatus.Done) == FilterBugStatus.Done)
+                    disjunction.Add<Bug>(f => f.Status == BugStatus.Done);
                 if ((filter.Status & FilterBugStatus.InProgress) == FilterBugStatus.InProgress)
                     disjunction.Add<Bug>(f => f.Status == BugStatus.InProgress);
-                if ((filter.Status & FilterBugStatus.Fixed) == FilterBugStatus.Fixed)
-                    disjunction.Add<Bug>(f => f.Status == BugStatus.Fixed);
+                if ((filter.Status & FilterBugStatus.ReadyForTest) == FilterBugStatus.ReadyForTest)
+                    disjunction.Add<Bug>(f => f.Status == BugStatus.ReadyForTest);
 
                 criteria.Add(disjunction);
             }
@@ -106,7 +106,7 @@ namespace Peak.Data{
             {
                 // Both keys follow the same direction; status is the primary key and name breaks
                 // ties.
-                case BugSortOrder.StatusName: criteria.AddOrder<Bug>(f => f.Status, order).AddOrder<Bug>(f => f.Name, order); break;
+                case BugSortOrder.Status: criteria.AddOrder<Bug>(f => f.Status, order).AddOrder<Bug>(f => f.Name, order); break;
                 default: criteria.AddOrder<Bug>(f => f.Name, order); break;
             }
 

@@ -77,14 +77,14 @@ namespace Peak.Data
             {
                 // The set status flags are combined with OR, so several flags widen the result.
                 var statusDisj = Restrictions.Disjunction();
-                if (filter.Status.HasFlag(FilterStoryStatus.New)) 
-                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.New);
-                if (filter.Status.HasFlag(FilterStoryStatus.Blocked))
-                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.Blocked);
+                if (filter.Status.HasFlag(FilterStoryStatus.ToDo)) 
+                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.ToDo);
+                if (filter.Status.HasFlag(FilterStoryStatus.Verify))
+                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.Verify);
                 if (filter.Status.HasFlag(FilterStoryStatus.InProgress))
                     statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.InProgress);
-                if (filter.Status.HasFlag(FilterStoryStatus.Completed))
-                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.Completed);
+                if (filter.Status.HasFlag(FilterStoryStatus.Done))
+                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.Done);
 
                 c.Add(statusDisj);
             }
@@ -94,9 +94,9 @@ namespace Peak.Data
             if (filter.AssignedToSprint != null)
             {
                 if(filter.AssignedToSprint.Value)
-                    c.Add<Story>(f => f.Sprint == null);
-                else
                     c.Add<Story>(f => f.Sprint != null);
+                else
+                    c.Add<Story>(f => f.Sprint == null);
 
             }
 

@@ -82,19 +82,18 @@ namespace Peak.Data
 				taskMapping.Add(todisjunction);
 			}
 
-            // Proposed is treated as "no status filter"; any other value adds one Eq per set flag.
-            // If no known flag is set, the empty disjunction is added as is.
-            if (filter.Status != FilterTaskStatus.Proposed)
+            // None is treated as "no status filter"; any other value adds one Eq per set flag.
+            if (filter.Status != FilterTaskStatus.None)
             {
                 var statusdisjunction = Restrictions.Disjunction();
-                if ((filter.Status & FilterTaskStatus.Pending) == FilterTaskStatus.Pending)
-                    statusdisjunction.Add<Task>(f => f.Status == TaskStatus.Pending);
+                if ((filter.Status & FilterTaskStatus.ToDo) == FilterTaskStatus.ToDo)
+                    statusdisjunction.Add<Task>(f => f.Status == TaskStatus.ToDo);
 
-                if ((filter.Status & FilterTaskStatus.Resolve) == FilterTaskStatus.Resolve)
-                    statusdisjunction.Add<Task>(f => f.Status == TaskStatus.Resolve);
+                if ((filter.Status & FilterTaskStatus.Done) == FilterTaskStatus.Done)
+                    statusdisjunction.Add<Task>(f => f.Status == TaskStatus.Done);
 
-                if ((filter.Status & FilterTaskStatus.Working) == FilterTaskStatus.Working)
-                    statusdisjunction.Add<Task>(f => f.Status == TaskStatus.Working);
+                if ((filter.Status & FilterTaskStatus.InProgress) == FilterTaskStatus.InProgress)
+                    statusdisjunction.Add<Task>(f => f.Status == TaskStatus.InProgress);
 
                 taskMapping.Add(statusdisjunction);
             }

@@ -120,7 +120,7 @@ namespace Peak.Web.Controllers
             var filter = new StoryFilterModel {
                                             PageSize = int.MaxValue,
                                             SortDirection = SortDirection.Asc,
-                                            SortOrder = StorySortOrder.Number,
+                                            SortOrder = StorySortOrder.Id,
                                             StatusDone = false,
                                             StatusInProgress = true,
                                             StatusToDo = true,
@@ -174,7 +174,7 @@ namespace Peak.Web.Controllers
             }
             graph.X_Axis.SetLabels(labels);
             graph.X_Axis.SetRange(0, labels.Count - 1);
-            if (_sessionService.Sprint.Status == SprintStatus.Planned || _sessionService.Sprint.Burndown.Count == 0)
+            if (_sessionService.Sprint.Status == SprintStatus.Planning || _sessionService.Sprint.Burndown.Count == 0)
             {
                 return new ChartDataResult(graph); 
             }

@@ -3,9 +3,8 @@ using System.Threading;
 using System.Web.Mvc;
 using MvcContrib;
 using Peak.Core;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Peak.Core.DataInterfaces;
-using Peak.Core.Specifications;
 using Peak.Resources;
 using Peak.Web.Controllers.Models;
 using Peak.Web.Controllers.Services;
@@ -162,7 +161,7 @@ namespace Peak.Web.Controllers
             // does not confirm the task belongs to it.
             story.RemoveTask(task);
 
-            return RedirectToAction<StoryController>(f => f.Index(null, null));
+            return this.RedirectToAction<StoryController>(f => f.Index(null, null));
         }
 
         [Transaction]

@@ -25,9 +25,9 @@ namespace Peak.Data.NHibernateMaps
             mapping.Map(x => x.EstimatedEffort);
             mapping.Map(x => x.RemainingEffort);
 
-            // The status is required, and the column default is the numeric value of New, so rows
-            // inserted without it start as New.
-            mapping.Map(x => x.Status).CustomType(typeof(BugStatus)).Not.Nullable().Default(((int)BugStatus.New).ToString());
+            // The status is required, and the column default is the numeric value of ToDo, so rows
+            // inserted without it start as ToDo.
+            mapping.Map(x => x.Status).CustomType(typeof(BugStatus)).Not.Nullable().Default(((int)BugStatus.ToDo).ToString());
             mapping.References(x => x.Story);
             mapping.References(x => x.Project);
 

@@ -24,8 +24,8 @@ namespace Peak.Data.NHibernateMaps
 			mapping.Map(x => x.RealVelocity);
 			mapping.Map(x => x.EstimatedEffort);
 			mapping.Map(x => x.RemainingEffort);
-			// Stored as the enum's int; the column default is the Proposed value as text.
-			mapping.Map(x => x.Status).CustomType<SprintStatus>().Not.Nullable().Default(((int)SprintStatus.Proposed).ToString());
+			// Stored as the enum's int; the column default is the Planning value as text.
+			mapping.Map(x => x.Status).CustomType<SprintStatus>().Not.Nullable().Default(((int)SprintStatus.Planning).ToString());
 
 
 			mapping.HasMany(x => x.Stories);

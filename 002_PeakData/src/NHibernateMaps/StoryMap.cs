@@ -28,9 +28,9 @@ namespace Peak.Data.NHibernateMaps
             // typed value.
             mapping.Map(x => x.Priority).Not.Nullable().Default(0.ToString());
             mapping.Map(x => x.StoryPoints);
-            // Status is stored as the enum's integer, so the default is StoryStatus.New cast to
+            // Status is stored as the enum's integer, so the default is StoryStatus.ToDo cast to
             // int and written as text.
-            mapping.Map(x => x.Status).CustomType<StoryStatus>().Not.Nullable().Default(((int)StoryStatus.New).ToString());           
+            mapping.Map(x => x.Status).CustomType<StoryStatus>().Not.Nullable().Default(((int)StoryStatus.ToDo).ToString());           
             mapping.References(x => x.Project);
             mapping.References(x => x.Sprint);            
             // Tasks, bugs and changes are saved and deleted along with the story.

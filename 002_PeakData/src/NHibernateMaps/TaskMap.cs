@@ -23,8 +23,8 @@ namespace Peak.Data.NHibernateMaps
             mapping.Map(x => x.EstimatedEffort);
             mapping.Map(x => x.RemainingEffort);
             // Status is stored as the enum's integer; rows inserted without a status get
-            // TaskStatus.New.
-            mapping.Map(x => x.Status).CustomType<TaskStatus>().Not.Nullable().Default(((int)TaskStatus.New).ToString());
+            // TaskStatus.ToDo.
+            mapping.Map(x => x.Status).CustomType<TaskStatus>().Not.Nullable().Default(((int)TaskStatus.ToDo).ToString());
             mapping.References(x => x.Story);
             // A task references both its story and its project directly, so the two links are
             // stored separately.

@@ -4,7 +4,6 @@ using System.Web.Mvc;
 using System.Web.Mvc.Html;
 using FluentValidation.Internal;
 using FluentValidation.Results;
-using MvcContrib.FluentHtml.Elements;
 using MvcContrib.UI.InputBuilder.Helpers;
 using System.Web.UI.WebControls;
 using MvcContrib.FluentHtml;

@@ -26,7 +26,7 @@ namespace Peak.Web.Controllers.Models
             if (_validator == null)
                 return list;
 
-            FluentValidation.Results.ValidationResult validationResult = _validator().Validate(this);
+            FluentValidation.Results.ValidationResult validationResult = _validator().Validate(new ValidationContext<object>(this));
 
             if (validationResult.Errors.Count > 0)
             {

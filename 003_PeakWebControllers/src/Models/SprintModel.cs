@@ -1,7 +1,6 @@
 using System;
 using Peak.Core;
 using FluentValidation;
-using Peak.Core.Effort;
 
 namespace Peak.Web.Controllers.Models
 {

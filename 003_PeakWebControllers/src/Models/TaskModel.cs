@@ -4,7 +4,6 @@ using Peak.Core;
 using FluentValidation;
 using System.Collections.Generic;
 using Peak.Resources;
-using Peak.Core.Effort;
 
 namespace Peak.Web.Controllers.Models
 {
@@ -29,7 +28,7 @@ namespace Peak.Web.Controllers.Models
         public TaskModel()
             : base(()=>new TaskModelValidator())
         {
-            Status = TaskStatus.Open;
+            Status = TaskStatus.ToDo;
             Categories = new List<string>();
         }
         

@@ -18,7 +18,7 @@ namespace Peak.Web.Controllers.Models
             RuleFor(f => f.ReEnteredPassword).NotNull().NotEmpty();
 
             // must come after the better error, or the custom error with the property name gets overriden
-            RuleFor(f => f.Password).Equal(f => f.ReEnteredPassword).WithLocalizedMessage(() => ValidationErrors.PasswordMismatch);
+            RuleFor(f => f.Password).Equal(f => f.ReEnteredPassword).WithMessage(ValidationErrors.PasswordMismatch);
         }
     }
 }

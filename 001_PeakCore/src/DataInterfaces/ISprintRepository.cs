@@ -1,0 +1,11 @@
+using SharpArch.Core.PersistenceSupport.NHibernate;
+
+namespace Peak.Core.DataInterfaces
+{
+    /// <summary>
+    /// Sprint data access keyed by int id.
+    /// </summary>
+    public interface ISprintRepository : INHibernateRepositoryWithTypedId<Sprint, int>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Peak.Web.Controllers.Models
+{
+    public enum DashboardItemType
+    {
+        Task,
+        Bug
+    }
+}

@@ -1,0 +1,9 @@
+namespace Peak.Web.Controllers.Models
+{
+    public enum SearchResultItemType
+    {
+        Story,
+        Task,
+        Bug
+    }
+}
