@@ -33,7 +33,7 @@ namespace Peak.Data.NHibernateMaps
             mapping.HasMany(x => x.Stories).Cascade.All();
             mapping.HasMany(x => x.Burndown).Cascade.All();
             mapping.HasManyToMany(x => x.Users).Cascade.SaveUpdate();
-            mapping.HasOne(x => x.Calendar).Cascade.All();
+            mapping.References(x => x.Calendar).Cascade.All();
         }        
     }
 }

@@ -1,0 +1,6 @@
+<%@ Page Title="" Language="C#" MasterPageFile="~/Views/Shared/Site.Master" Inherits="System.Web.Mvc.ViewPage<System.Web.Mvc.HandleErrorInfo>" %>
+<asp:Content ContentPlaceHolderID="TitleContent" runat="server">Error</asp:Content>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <h2>Sorry, an error occurred while processing your request.</h2>
+    <% if (Model != null) { %><p class="error"><%: Model.Exception.Message %></p><% } %>
+</asp:Content>
