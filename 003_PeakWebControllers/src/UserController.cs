@@ -15,7 +15,7 @@ namespace Peak.Web.Controllers
 
         public System.Web.Mvc.ActionResult Index()
         {
-            return View();
+            return View(_userRepository.GetByUserName(User.Identity.Name));
         }
     }
 }
