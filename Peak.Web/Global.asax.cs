@@ -71,19 +71,8 @@ namespace Peak.Web
             {
                 connectionString += ";Database=" + database;
             }
-            NHibernate.Cfg.Configuration configuration = null;
-            var factory = Fluently.Configure()
-                .Database(PostgreSQLConfiguration.Standard.ConnectionString(connectionString))
-                .Mappings(m => m.AutoMappings.Add(new AutoPersistenceModelGenerator().Generate()))
-                .ExposeConfiguration(c =>
-                {
-                    c.SetProperty(NHibernate.Cfg.Environment.Hbm2ddlKeyWords, "auto-quote");
-                    c.EventListeners.PreLoadEventListeners = new IPreLoadEventListener[] { new PreLoadEventListener() };
-                    c.EventListeners.PostLoadEventListeners = new IPostLoadEventListener[] { new PostLoadEventListener() };
-                    configuration = c;
-                })
-                .BuildSessionFactory();
-            NHibernateSession.Init(factory);
+            var configuration = Configure(connectionString);
+            NHibernateSession.Init(configuration.BuildSessionFactory());
             new SchemaUpdate(configuration).Execute(false, true);
 
             var users = NHibernateSession.Current.CreateCriteria(typeof(User))
@@ -93,6 +82,23 @@ namespace Peak.Web
                 container.Resolve<InitDb>().Initialize();
             }
             NHibernateSession.CloseCurrent();
+        }
+
+        /// <summary>
+        /// NHibernate on PostgreSQL with Peak's mappings and the two load listeners.
+        /// </summary>
+        public static NHibernate.Cfg.Configuration Configure(string connectionString)
+        {
+            return Fluently.Configure()
+                .Database(PostgreSQLConfiguration.Standard.ConnectionString(connectionString))
+                .Mappings(m => m.AutoMappings.Add(new AutoPersistenceModelGenerator().Generate()))
+                .ExposeConfiguration(c =>
+                {
+                    c.SetProperty(NHibernate.Cfg.Environment.Hbm2ddlKeyWords, "auto-quote");
+                    c.EventListeners.PreLoadEventListeners = new IPreLoadEventListener[] { new PreLoadEventListener() };
+                    c.EventListeners.PostLoadEventListeners = new IPostLoadEventListener[] { new PostLoadEventListener() };
+                })
+                .BuildConfiguration();
         }
 
         protected void Application_EndRequest()

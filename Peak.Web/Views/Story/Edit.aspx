@@ -1,0 +1,6 @@
+<%@ Page Title="" Language="C#" MasterPageFile="~/Views/Shared/Site.Master" Inherits="System.Web.Mvc.ViewPage<Peak.Web.Controllers.Models.StoryModel>" %>
+<asp:Content ContentPlaceHolderID="TitleContent" runat="server">Edit story</asp:Content>
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <h2>Edit story</h2>
+    <% Html.RenderPartial("Form"); %>
+</asp:Content>
