@@ -16,7 +16,10 @@ run=$root/run/$port
 stop() {
     for name in nginx fastcgi; do
         if [ -f "$run/$name.pid" ]; then
-            kill "$(cat "$run/$name.pid")" 2>/dev/null || true
+            pid=$(cat "$run/$name.pid")
+            kill "$pid" 2>/dev/null || true
+            for _ in $(seq 1 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+            kill -9 "$pid" 2>/dev/null || true
             rm -f "$run/$name.pid"
         fi
     done

@@ -30,6 +30,12 @@ namespace Peak.Data{
                 criteria.Add(Restrictions.InsensitiveLike("u.UserName", filter.AssignedTo));
             }
 
+            // A story id of 0 means every story of the project.
+            if (filter.StoryId != 0)
+            {
+                criteria.Add(Restrictions.Eq("Story.Id", (int)filter.StoryId));
+            }
+
             if (filter.SprintId != null)
             {
                 criteria.CreateAlias("Story", "s");

@@ -31,6 +31,12 @@ namespace Peak.Data
 				taskMapping.Add(Restrictions.InsensitiveLike("u.UserName", filter.AssignedTo));
 			}
 
+			//Filter by story; 0 means every story of the project
+			if (filter.StoryId != 0)
+			{
+				taskMapping.Add(Restrictions.Eq("Story.Id", (int)filter.StoryId));
+			}
+
 			//Filter by sprint
 			if (filter.SprintId != null)
 			{

@@ -20,6 +20,8 @@ namespace Peak.Web.Controllers.Models
         public bool Default { get; set; }
 
         public int StoryPoints { get; set; }
+
+        public TimeSpan RemainingEffort { get; private set; }
         
         public ProjectModel() : base(() => new ProjectModelValidator())
         {
@@ -36,6 +38,7 @@ namespace Peak.Web.Controllers.Models
             DefinitionOfDone = project.DefinitionOfDone;
             Default = isDdefault;
             StoryPoints = project.StoryPoints;
+            RemainingEffort = project.RemainingEffort;
         }
         
         public void Update(Project project)

@@ -11,7 +11,7 @@
     <p><label>Estimated</label><%: Model.EstimatedEffort.TotalHours %>h <label>Remaining</label><span class="remaining"><%: Model.RemainingEffort.TotalHours %>h</span></p>
     <p><%= Html.PeakButton<StoryController>(f => f.Edit(Model.Id), "Edit story") %>
        <%= Html.PeakButton<TaskController>(f => f.New(), "New task") %>
-       <%= Html.PeakButton("document.location='" + Url.Action("New", "Bug") + "'", "New bug") %></p>
+       <%= Html.PeakButton<BugController>(f => f.New(), "New bug") %></p>
     <% using (Html.BeginForm("Index", "Story", FormMethod.Get)) { %>
         <p>Tasks: <%= Html.CheckBox("taskFilter.StatusToDo", taskFilter.StatusToDo) %> <%: Statuses.ToDo %>
             <%= Html.CheckBox("taskFilter.StatusInProgress", taskFilter.StatusInProgress) %> <%: Statuses.InProgress %>
@@ -52,7 +52,7 @@
             <td><%: Statuses.ResourceManager.GetString(bug.Status.ToString()) %></td>
             <td><%= Html.AssignedTo(bug.AssignedTo) %></td>
             <td><%: bug.RemainingEffort.TotalHours %>h</td>
-            <td></td>
+            <td><%= Html.Edit<BugController>(f => f.Edit(bug.Id)) %><%= Html.Delete<BugController>(f => f.Remove(bug.Id)) %><%= Html.AssignToMe<BugController>(f => f.AssignToMe(bug.Id), bug.AssignedTo) %></td>
         </tr>
         <% } %>
     </table>
