@@ -16,7 +16,7 @@ run=$root/run/$port
 stop() {
     for name in nginx fastcgi; do
         if [ -f "$run/$name.pid" ]; then
-            pid=$(cat "$run/$name.pid")
+            pid=$(cat "$run/$name.pid" 2>/dev/null) || continue
             kill "$pid" 2>/dev/null || true
             for _ in $(seq 1 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
             kill -9 "$pid" 2>/dev/null || true
@@ -44,7 +44,7 @@ stop
 mkdir -p "$run/tmp"
 cat > "$run/nginx.conf" <<CONF
 daemon off;
-pid $run/nginx.pid;
+pid $run/nginx-master.pid;
 error_log $run/nginx-error.log;
 events {}
 http {
