@@ -27,6 +27,15 @@ namespace Peak.Web.Controllers
         }
 
         /// <summary>
+        /// Stories of another project are reported as not existing.
+        /// </summary>
+        private Story Find(int storyId)
+        {
+            Story story = _storyRepository.Get(storyId);
+            return story == null || story.Project != _sessionService.Project ? null : story;
+        }
+
+        /// <summary>
         /// The selected story with its tasks and bugs; null filters keep the ones in the session.
         /// </summary>
         public ActionResult Index(TaskFilterModel taskFilter, BugFilterModel bugFilter)
@@ -45,8 +54,8 @@ namespace Peak.Web.Controllers
 
         public ActionResult Select(int storyId)
         {
-            Story story = _storyRepository.Get(storyId);
-            if (story == null || story.Project != _sessionService.Project)
+            Story story = Find(storyId);
+            if (story == null)
             {
                 return MessageBox(Messages.StoryNotExists);
             }
@@ -79,8 +88,8 @@ namespace Peak.Web.Controllers
 
         public ActionResult Edit(int storyId)
         {
-            Story story = _storyRepository.Get(storyId);
-            if (story == null || story.Project != _sessionService.Project)
+            Story story = Find(storyId);
+            if (story == null)
             {
                 return MessageBox(Messages.StoryNotExists);
             }
@@ -97,8 +106,8 @@ namespace Peak.Web.Controllers
                 return View(story);
             }
 
-            Story item = _storyRepository.Get(story.Id);
-            if (item == null || item.Project != _sessionService.Project)
+            Story item = Find(story.Id);
+            if (item == null)
             {
                 return MessageBox(Messages.StoryNotExists);
             }
@@ -127,8 +136,8 @@ namespace Peak.Web.Controllers
         [Transaction]
         public ActionResult Remove(int storyId)
         {
-            Story story = _storyRepository.Get(storyId);
-            if (story == null || story.Project != _sessionService.Project)
+            Story story = Find(storyId);
+            if (story == null)
             {
                 return MessageBox(Messages.StoryNotExists);
             }

@@ -67,6 +67,12 @@ namespace Peak.Tests.Web
             return client;
         }
 
+        /// <summary>The text of the first element of the page with the given class.</summary>
+        public string Field(string className)
+        {
+            return Regex.Match(Html, "class=\"" + className + "\">([^<]*)<").Groups[1].Value;
+        }
+
         /// <summary>The first id that a link of the page passes as the named argument.</summary>
         public int FirstId(string argument, string nearText = null)
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Text.RegularExpressions;
 using Peak.Resources;
 using Xunit;
 
@@ -29,11 +28,6 @@ namespace Peak.Tests.Web
             site.Post("/Sprint/Edit", "Id", sprint.ToString(), "Name", "Sprint 1", "Description", "First", "Start", Start, "End", End, "Status", status);
         }
 
-        private static string Field(SiteClient site, string name)
-        {
-            return Regex.Match(site.Html, "class=\"" + name + "\">([^<]*)<").Groups[1].Value;
-        }
-
         [Fact]
         public void NewSprintIsListedAndASecondIsRefused()
         {
@@ -42,8 +36,8 @@ namespace Peak.Tests.Web
             var sprint = NewSprint(site, out login, out audit);
 
             Assert.Equal("/Sprints/Index", site.Path);
-            Assert.Equal("Planning", Field(site, "status"));
-            Assert.Equal("10", Field(site, "days"));
+            Assert.Equal("Planning", site.Field("status"));
+            Assert.Equal("10", site.Field("days"));
             site.Get("/Sprint/New");
             Assert.Contains(ValidationErrors.OnlyOneOngoingSprint, site.Html);
             site.Get("/Sprint/Current");
@@ -60,15 +54,15 @@ namespace Peak.Tests.Web
             site.Get("/Sprints/SelectSprint?sprintId=" + sprint);
 
             site.Post("/Sprint/SelectStories", "ids", login.ToString(), "ids", audit.ToString());
-            Assert.Equal("11", Field(site, "velocity"));
+            Assert.Equal("11", site.Field("velocity"));
             site.Post("/Sprint/RemoveStories", "ids", audit.ToString());
-            Assert.Equal("3", Field(site, "velocity"));
+            Assert.Equal("3", site.Field("velocity"));
 
             site.Get("/Sprint/SelectStories");
             Assert.Contains(">Audit log<", site.Html);
             Assert.DoesNotContain(">Login page<", site.Html);
             site.Post("/Sprint/SelectStories", "ids", audit.ToString());
-            Assert.Equal("11", Field(site, "velocity"));
+            Assert.Equal("11", site.Field("velocity"));
         }
 
         [Fact]
@@ -88,7 +82,7 @@ namespace Peak.Tests.Web
             site.Get("/Story/Index").Get("/Task/Remove?taskId=" + site.FirstId("taskId", ">Unknown<"));
             SetStatus(site, sprint, "InProgress");
             site.Get("/Sprint/Index");
-            Assert.Equal("In progress", Field(site, "status"));
+            Assert.Equal("In progress", site.Field("status"));
 
             site.Get("/Sprint/Burndown");
             var working = DateTime.Today.DayOfWeek != DayOfWeek.Saturday && DateTime.Today.DayOfWeek != DayOfWeek.Sunday;
@@ -106,7 +100,7 @@ namespace Peak.Tests.Web
             }
             SetStatus(site, sprint, "Finished");
             site.Get("/Sprint/Index");
-            Assert.Equal("Finished", Field(site, "status"));
+            Assert.Equal("Finished", site.Field("status"));
 
             site.Get("/Sprint/Current");
             Assert.Contains(Messages.NoCurrentSprint, site.Html);

@@ -35,11 +35,6 @@ namespace Peak.Tests.Web
             return site.FirstId("bugId", ">" + name + "<");
         }
 
-        private static string Field(SiteClient site, string name)
-        {
-            return Regex.Match(site.Html, "class=\"" + name + "\">([^<]*)<").Groups[1].Value;
-        }
-
         [Fact]
         public void TasksAddTheirEffortToTheStoryAndTheProject()
         {
@@ -48,9 +43,9 @@ namespace Peak.Tests.Web
             NewTask(site, "Validation", "2:00");
 
             Assert.Equal("/Story/Index", site.Path);
-            Assert.Equal("6h", Field(site, "remaining"));
+            Assert.Equal("6h", site.Field("remaining"));
             site.Get("/Projects/Index");
-            Assert.Equal("6h", Field(site, "remaining"));
+            Assert.Equal("6h", site.Field("remaining"));
 
             site.Get("/Task/New").Post("/Task/New", "Id", "0", "Name", "", "RemainingEffort", "1:00", "Status", "ToDo");
             Assert.Contains("'Name' must not be empty.", site.Html);
@@ -65,14 +60,14 @@ namespace Peak.Tests.Web
 
             EditTask(site, form, "Form", "3:00", "InProgress");
             site.Get("/Story/Index");
-            Assert.Equal("In progress", Field(site, "status"));
-            Assert.Equal("5h", Field(site, "remaining"));
+            Assert.Equal("In progress", site.Field("status"));
+            Assert.Equal("5h", site.Field("remaining"));
 
             EditTask(site, form, "Form", "3:00", "Done");
             EditTask(site, validation, "Validation", "2:00", "Done");
             site.Get("/Story/Index");
-            Assert.Equal("Verify", Field(site, "status"));
-            Assert.Equal("0h", Field(site, "remaining"));
+            Assert.Equal("Verify", site.Field("status"));
+            Assert.Equal("0h", site.Field("remaining"));
         }
 
         [Fact]
@@ -86,7 +81,7 @@ namespace Peak.Tests.Web
             site.Get("/Task/Remove?taskId=" + extra);
             Assert.Equal("/Story/Index", site.Path);
             Assert.DoesNotContain(">Extra<", site.Html);
-            Assert.Equal("6h", Field(site, "remaining"));
+            Assert.Equal("6h", site.Field("remaining"));
 
             site.Post("/Task/AssignToMeMany", "ids", form.ToString(), "ids", validation.ToString());
             Assert.Equal("/Story/Index", site.Path);
@@ -100,25 +95,25 @@ namespace Peak.Tests.Web
             var form = NewTask(site, "Form", "4:00");
             EditTask(site, form, "Form", "4:00", "Done");
             site.Get("/Story/Index");
-            Assert.Equal("Verify", Field(site, "status"));
+            Assert.Equal("Verify", site.Field("status"));
 
             var bug = NewBug(site, "Crash on submit", "1:00");
-            Assert.Equal("In progress", Field(site, "status"));
-            Assert.Equal("1h", Field(site, "remaining"));
+            Assert.Equal("In progress", site.Field("status"));
+            Assert.Equal("1h", site.Field("remaining"));
 
             site.Get("/Bug/Edit?bugId=" + bug);
             site.Post("/Bug/Edit", "Id", bug.ToString(), "Name", "Crash on save", "RemainingEffort", "2:00", "Status", "InProgress", "AssignedTo", "");
             site.Get("/Bug/Index?bugId=" + bug);
             Assert.Contains("Crash on save", site.Html);
-            Assert.Equal("2h", Field(site, "remaining"));
+            Assert.Equal("2h", site.Field("remaining"));
 
             site.Get("/Bug/AssignToMe?bugId=" + bug);
-            Assert.NotEqual("", Field(site, "assigned"));
+            Assert.NotEqual("", site.Field("assigned"));
 
             site.Get("/Bug/Remove?bugId=" + bug);
             Assert.Equal("/Story/Index", site.Path);
             Assert.DoesNotContain("Crash on save", site.Html);
-            Assert.Equal("Verify", Field(site, "status"));
+            Assert.Equal("Verify", site.Field("status"));
         }
 
         [Fact]
