@@ -27,6 +27,7 @@ namespace Peak.Core
             Sunday = Saturday = false;
             StartTime = new TimeSpan(8,0,0);
             EndTime = new TimeSpan(16,0,0);
+            Holidays = new List<Holiday>();
         }
 
         /// <summary>
@@ -62,7 +63,6 @@ namespace Peak.Core
             {
                 return false;
             }
-            // Holidays must not be null here or the loop throws.
             foreach(Holiday holiday in Holidays)
             {
                 // Only the date part is compared, and both ends are included, so a one-day holiday

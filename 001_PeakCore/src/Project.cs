@@ -67,11 +67,15 @@ namespace Peak.Core
             RemainingEffort -= story.RemainingEffort;
             EstimatedEffort -= story.EstimatedEffort;
             CurrentEffort -= story.CurrentEffort;
-            // The sprint fields are changed directly instead of through Sprint.RemoveStory, so
-            // RealVelocity is left as it is for Done stories.
+            // The sprint fields are changed directly, as Sprint.RemoveStory changes them.
             if (story.Sprint != null)
             {
+                story.Sprint.Stories.Remove(story);
                 story.Sprint.EstimatedVelocity -= story.StoryPoints;
+                if (story.Status == StoryStatus.Done)
+                {
+                    story.Sprint.RealVelocity -= story.StoryPoints;
+                }
                 story.Sprint.RemainingEffort -= story.RemainingEffort;
                 story.Sprint.EstimatedEffort -= story.EstimatedEffort;
                 story.Sprint.CurrentEffort -= story.CurrentEffort;

@@ -31,6 +31,12 @@ namespace Peak.Core
             {
                 if (_status != value)
                 {
+                    // Any state other than Planning needs every task and bug to have an
+                    // estimate.
+                    if (value != SprintStatus.Planning && !AllEstimated())
+                    {
+                        throw new NotEstimatedException();
+                    }
                     // A sprint that is not finished takes the project's single current slot; if
                     // another sprint holds it, this throws.
                     if (value != SprintStatus.Finished && Project != null)
@@ -41,8 +47,8 @@ namespace Peak.Core
                         }
                         else
                         {
-                            // This slot is claimed before the checks below run, so a later throw
-                            // leaves CurrentSprint already pointing at this sprint.
+                            // The slot is claimed only once every item is estimated; finishing,
+                            // the one later check that throws, never claims it.
                             Project.CurrentSprint = this;
                         }                        
                     }
@@ -56,12 +62,6 @@ namespace Peak.Core
                     {
                         // Moving back to Planning drops all recorded burndown.
                         Burndown.Clear();
-                    }
-                    // Any state other than Planning needs every task and bug to have an
-                    // estimate.
-                    if (value != SprintStatus.Planning && !AllEstimated())
-                    {
-                        throw new NotEstimatedException();
                     }
                     if (value == SprintStatus.Finished)
                     {

@@ -36,6 +36,13 @@ namespace Peak.Tests.Core
             Assert.Equal(TimeSpan.Zero, sprint.RemainingEffort);
             Assert.Null(story.Sprint);
             Assert.Null(story.Project);
+            Assert.Empty(sprint.Stories);
+
+            var done = new Story { StoryPoints = 2, Status = StoryStatus.Done };
+            project.AddStory(done);
+            sprint.AddStory(done);
+            project.RemoveStory(done);
+            Assert.Equal(0, sprint.RealVelocity);
         }
 
         [Fact]

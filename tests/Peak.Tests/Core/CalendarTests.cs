@@ -22,6 +22,8 @@ namespace Peak.Tests.Core
             Assert.True(calendar.IsWorkingDay(new DateTime(2026, 12, 19)));
             calendar.Monday = false;
             Assert.False(calendar.IsWorkingDay(new DateTime(2026, 12, 21)));
+
+            Assert.True(new Calendar().IsWorkingDay(new DateTime(2026, 12, 21)));
         }
     }
 }

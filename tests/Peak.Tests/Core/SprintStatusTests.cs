@@ -50,6 +50,17 @@ namespace Peak.Tests.Core
 
             Assert.Throws<NotEstimatedException>(() => sprint.Status = SprintStatus.InProgress);
             Assert.Equal(SprintStatus.Planning, sprint.Status);
+            Assert.Empty(sprint.Burndown);
+
+            // Reopening a finished sprint that holds an item without an estimate.
+            var other = new Project();
+            var finished = new Sprint { Status = SprintStatus.Finished };
+            other.AddSprint(finished);
+            var story = new Story();
+            story.AddTask(new Task());
+            finished.AddStory(story);
+            Assert.Throws<NotEstimatedException>(() => finished.Status = SprintStatus.InProgress);
+            Assert.Null(other.CurrentSprint);
         }
 
         [Fact]
