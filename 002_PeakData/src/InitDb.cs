@@ -1,3 +1,4 @@
+using System.Configuration;
 using Peak.Core;
 using Peak.Core.DataInterfaces;
 using SharpArch.Data.NHibernate;
@@ -42,7 +43,8 @@ namespace Peak.Data{
         {
             var user = new User();
             user.UserName = "Admin";
-            user.SetPassword("password");
+            // The first password comes from the site's settings (appSettings AdminPassword).
+            user.SetPassword(ConfigurationManager.AppSettings["AdminPassword"]);
             return _userRepository.Save(user);
         }
     }

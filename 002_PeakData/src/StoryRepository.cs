@@ -48,7 +48,7 @@ namespace Peak.Data
                 disj.Add(categoryConj);
 
                 //Story IDs
-                var idConj = Restrictions.Conjunction();
+                var idConj = Restrictions.Disjunction();
                 var hasIds = false;
                 // Only tokens that parse as integers become id conditions. A token like "12"
                 // searches both the text columns and the id.
@@ -61,8 +61,7 @@ namespace Peak.Data
                         hasIds = true;
                     }
                 }
-                // The id group is added only when some token is numeric. An empty conjunction
-                // would otherwise be always true and match everything.
+                // The id group, any one of the ids, is added only when some token is numeric.
                 if (hasIds)
                     disj.Add(idConj);
 

@@ -32,9 +32,8 @@ namespace Peak.Data.NHibernateMaps
 			// Burndown entries are saved and deleted with their sprint.
 			mapping.HasMany(x=>x.Burndown).Cascade.All();
 
-			// Cascade.All reaches the Project too, so deleting a sprint also cascades to its
-			// project.
-			mapping.References(x => x.Project).Cascade.All();
+			// Saving a sprint saves its project; deleting a sprint leaves the project in place.
+			mapping.References(x => x.Project).Cascade.SaveUpdate();
 		}
 	}
 }
