@@ -128,7 +128,7 @@ namespace Peak.Web.Controllers
             {
                 return MessageBox(Messages.BugNotExists);
             }
-            _sessionService.Story.RemoveBug(bug);
+            bug.Story.RemoveBug(bug);
             return this.RedirectToAction<StoryController>(f => f.Index(null, null));
         }
 

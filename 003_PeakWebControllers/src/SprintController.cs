@@ -108,6 +108,7 @@ namespace Peak.Web.Controllers
 
             if (!dbSprint.IsValid())
             {
+                _sprintRepository.DbContext.RollbackTransaction();
                 return View(sprint);
             }
             
@@ -138,7 +139,7 @@ namespace Peak.Web.Controllers
         public ActionResult SelectStories(int[] ids)
         {
             var sprint = _sessionService.Sprint;
-            foreach (var id in ids)
+            foreach (var id in ids ?? new int[0])
             {
                 if (sprint.Stories.FirstOrDefault(f => f.Id == id) == null)
                 {
@@ -220,7 +221,7 @@ namespace Peak.Web.Controllers
         public ActionResult RemoveStories(int[] ids)
         {
             var sprint = _sessionService.Sprint;
-            foreach (var id in ids)
+            foreach (var id in ids ?? new int[0])
             {
                 sprint.RemoveStory(_storyRepository.Get(id));
             }

@@ -156,9 +156,7 @@ namespace Peak.Web.Controllers
                 return MessageBox(Messages.TaskNotExists);
             }
 
-            Story story = _sessionService.Story;
-            // Removal goes through the session's story, not task.Story; the project check above
-            // does not confirm the task belongs to it.
+            Story story = task.Story;
             story.RemoveTask(task);
 
             return this.RedirectToAction<StoryController>(f => f.Index(null, null));
@@ -172,18 +170,18 @@ namespace Peak.Web.Controllers
                 return RedirectToThis();
             }
 
-            // The first bad id returns early; tasks removed before it stay removed unless the
-            // transaction attribute discards the changes for a non-redirect result.
+            // The first bad id returns early and rolls back the tasks removed before it.
             foreach(int id in ids)
             {
                Task task = _taskRepository.Get(id);
 
                 if (task == null || task.Project != _sessionService.Project)
                 {
+                    _taskRepository.DbContext.RollbackTransaction();
                     return MessageBox(Messages.TaskNotExists);
                 }
 
-                Story story = _sessionService.Story;
+                Story story = task.Story;
                 story.RemoveTask(task);
             }
 
@@ -216,14 +214,14 @@ namespace Peak.Web.Controllers
                 return RedirectToThis();
             }
 
-            // Same early return as RemoveMany: earlier tasks in the list may already be
-            // reassigned.
+            // Same early return and rollback as RemoveMany.
             foreach (int id in ids)
             {
                 Task task = _taskRepository.Get(id);
 
                 if (task == null || task.Project != _sessionService.Project)
                 {
+                    _taskRepository.DbContext.RollbackTransaction();
                     return MessageBox(Messages.TaskNotExists);
                 }
 

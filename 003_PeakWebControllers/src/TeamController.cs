@@ -37,7 +37,7 @@ namespace Peak.Web.Controllers
         public ActionResult Add(int[] userIds)
         {
             var project = _sessionService.Project;
-            foreach (var userId in userIds)
+            foreach (var userId in userIds ?? new int[0])
             {
                 if (project.Users.FirstOrDefault(f => f.Id == userId) == null)
                 {
@@ -53,7 +53,7 @@ namespace Peak.Web.Controllers
         public ActionResult Remove(int[] userIds)
         {
             var project = _sessionService.Project;
-            foreach (var userId in userIds)
+            foreach (var userId in userIds ?? new int[0])
             {
                 var user = project.Users.FirstOrDefault(f => f.Id == userId);
                 project.Users.Remove(user);

@@ -15,7 +15,7 @@ namespace Peak.Web.Controllers.HtmlExtentions
             if (assignedTo.UserName == Thread.CurrentPrincipal.Identity.Name)
                 return MvcHtmlString.Create(Labels.Me);
 
-            return MvcHtmlString.Create(assignedTo.UserName);
+            return MvcHtmlString.Create(html.Encode(assignedTo.UserName));
         }
     }
 }

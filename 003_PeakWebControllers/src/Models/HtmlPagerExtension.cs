@@ -36,7 +36,7 @@ namespace Peak.Web.Controllers.Models
             }
             if (currentPage + currentPageSize <= Math.Ceiling(totalRecords / (double)currentPageSize) - 1)
             {
-                sb.AppendLine(string.Format(format, url, currentPage + currentPageSize + 1, "..."));
+                sb.AppendLine(string.Format(format, url, currentPage + currentPageSize, "..."));
             }
             if (currentPage < Math.Ceiling(totalRecords / (double)currentPageSize) - 1)
             {

@@ -32,7 +32,7 @@ namespace Peak.Web.Controllers.Models
             {
                 foreach (FluentValidation.Results.ValidationFailure validationFailure in validationResult.Errors)
                 {
-                    list.Add(new PeakValidationResult(validationFailure, typeof(TaskModel)));
+                    list.Add(new PeakValidationResult(validationFailure, GetType()));
                 }
             }
             return list;

@@ -52,7 +52,7 @@ namespace Peak.Web.Controllers.Models
         }
 
         /// <summary>
-        /// Velocity, effort and day count are left out on purpose because they are derived or
+        /// Real velocity, effort and day count are left out on purpose because they are derived or
         /// read-only here.
         /// </summary>
         public void Update(Sprint sprint)
@@ -62,6 +62,7 @@ namespace Peak.Web.Controllers.Models
             sprint.Start = Start;
             sprint.End = End;
             sprint.Status = Status;
+            sprint.EstimatedVelocity = EstimatedVelocity;
         }
     }
 }

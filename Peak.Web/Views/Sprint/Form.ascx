@@ -5,6 +5,7 @@
     <p><label for="Description">Description</label><%= Html.TextArea("Description", Model.Description) %></p>
     <p><label for="Start">Start</label><%= Html.TextBox("Start", Model.Start.ToString("yyyy-MM-dd")) %> <%= Html.ValidationMessage("Start") %></p>
     <p><label for="End">End</label><%= Html.TextBox("End", Model.End.ToString("yyyy-MM-dd")) %> <%= Html.ValidationMessage("End") %></p>
+    <p><label for="EstimatedVelocity">Estimated velocity</label><%= Html.TextBox("EstimatedVelocity", Model.EstimatedVelocity) %></p>
     <% if (Model.Id != 0) { %><p><label for="Status">Status</label><% Html.RenderPartial("StatusList", Model.Status); %></p><% } %>
     <p><%= Html.OkButton() %> <%= Html.CancelButton() %></p>
 <% } %>

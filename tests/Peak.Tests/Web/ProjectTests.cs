@@ -84,6 +84,10 @@ namespace Peak.Tests.Web
             site.Post("/Team/Add", "userIds", memberId);
             Assert.Equal("/Team/Index", site.Path);
             Assert.Equal(2, Regex.Matches(site.Html, "class=\"member\"").Count);
+            site.Post("/Team/Add");
+            Assert.Equal("/Team/Index", site.Path);
+            site.Post("/Team/Remove");
+            Assert.Equal(2, Regex.Matches(site.Html, "class=\"member\"").Count);
 
             site.Post("/Team/Remove", "userIds", memberId);
             Assert.Single(Regex.Matches(site.Html, "class=\"member\""));

@@ -27,6 +27,9 @@ namespace Peak.Tests.Web
         /// <summary>The HTML of that page.</summary>
         public string Html { get; private set; }
 
+        /// <summary>That HTML as sent, before its entities are decoded.</summary>
+        public string Source { get; private set; }
+
         public SiteClient Get(string path)
         {
             return Read(_http.GetAsync(path).Result);
@@ -46,7 +49,8 @@ namespace Peak.Tests.Web
         private SiteClient Read(HttpResponseMessage response)
         {
             Path = response.RequestMessage.RequestUri.AbsolutePath;
-            Html = WebUtility.HtmlDecode(response.Content.ReadAsStringAsync().Result);
+            Source = response.Content.ReadAsStringAsync().Result;
+            Html = WebUtility.HtmlDecode(Source);
             return this;
         }
 

@@ -43,6 +43,15 @@ namespace Peak.Tests.Web
             site.Get("/Sprint/Current");
             Assert.Equal("/Sprint/Index", site.Path);
             Assert.Contains("<h2>Sprint 1</h2>", site.Html);
+
+            site.Get("/Sprint/Edit?sprintId=" + sprint);
+            site.Post("/Sprint/Edit", "Id", sprint.ToString(), "Name", "Sprint 1", "Description", "First", "Start", Start, "End", End, "Status", "Planning", "EstimatedVelocity", "20");
+            Assert.Equal("20", site.Field("velocity"));
+            site.Get("/Sprint/Edit?sprintId=" + sprint);
+            site.Post("/Sprint/Edit", "Id", sprint.ToString(), "Name", "", "Description", "First", "Start", Start, "End", End, "Status", "Planning", "EstimatedVelocity", "20");
+            Assert.Contains("'Name' must not be empty.", site.Html);
+            site.Get("/Sprint/Index");
+            Assert.Contains("<h2>Sprint 1</h2>", site.Html);
         }
 
         [Fact]
@@ -54,6 +63,9 @@ namespace Peak.Tests.Web
             site.Get("/Sprints/SelectSprint?sprintId=" + sprint);
 
             site.Post("/Sprint/SelectStories", "ids", login.ToString(), "ids", audit.ToString());
+            Assert.Equal("11", site.Field("velocity"));
+            site.Post("/Sprint/SelectStories");
+            site.Post("/Sprint/RemoveStories");
             Assert.Equal("11", site.Field("velocity"));
             site.Post("/Sprint/RemoveStories", "ids", audit.ToString());
             Assert.Equal("3", site.Field("velocity"));

@@ -89,6 +89,22 @@ namespace Peak.Tests.Web
         }
 
         [Fact]
+        public void TaskAssignedToATeamMemberShowsTheirNameAsText()
+        {
+            var name = "Q&A " + System.Guid.NewGuid().ToString("N").Substring(0, 6);
+            new SiteClient().Post("/Account/CreateAccount", "UserName", name, "Email", name.Substring(4) + "@example.org",
+                "Password", "secret", "ReEnteredPassword", "secret");
+            var site = InNewStory();
+            site.Get("/Team/Add");
+            site.Post("/Team/Add", "userIds", Regex.Match(site.Html, "value=\"([0-9]+)\" /></td>\\s*<td>" + name + "<").Groups[1].Value);
+
+            site.Get("/Story/Index").Get("/Task/New");
+            site.Post("/Task/New", "Id", "0", "Name", "Form", "RemainingEffort", "1:00", "Status", "ToDo", "AssignedTo", name);
+
+            Assert.Contains("<td>" + System.Net.WebUtility.HtmlEncode(name) + "</td>", site.Source);
+        }
+
+        [Fact]
         public void BugReopensTheStoryAndIsEditedAssignedAndRemoved()
         {
             var site = InNewStory();
