@@ -67,20 +67,10 @@ namespace Peak.Core
             RemainingEffort -= story.RemainingEffort;
             EstimatedEffort -= story.EstimatedEffort;
             CurrentEffort -= story.CurrentEffort;
-            // The sprint fields are changed directly, as Sprint.RemoveStory changes them.
+            // The sprint takes the story out of its list and its totals, and clears story.Sprint.
             if (story.Sprint != null)
             {
-                story.Sprint.Stories.Remove(story);
-                story.Sprint.EstimatedVelocity -= story.StoryPoints;
-                if (story.Status == StoryStatus.Done)
-                {
-                    story.Sprint.RealVelocity -= story.StoryPoints;
-                }
-                story.Sprint.RemainingEffort -= story.RemainingEffort;
-                story.Sprint.EstimatedEffort -= story.EstimatedEffort;
-                story.Sprint.CurrentEffort -= story.CurrentEffort;
-                // Cleared last, because the lines above read story.Sprint.
-                story.Sprint = null;
+                story.Sprint.RemoveStory(story);
             }
         }
 

@@ -16,6 +16,12 @@ namespace Peak.Tests.Web
             return site.FirstId("projectId", ">" + name + "<");
         }
 
+        /// <summary>The id of the user that the page's Team/Add list names.</summary>
+        public static string UserId(SiteClient site, string userName)
+        {
+            return Regex.Match(site.Html, "value=\"([0-9]+)\" /></td>\\s*<td>" + userName + "<").Groups[1].Value;
+        }
+
         private static string Row(string html, string name)
         {
             return Regex.Match(html, "<tr class=\"project\">(?:(?!</tr>)[\\s\\S])*>" + name + "<[\\s\\S]*?</tr>").Value;
@@ -79,7 +85,7 @@ namespace Peak.Tests.Web
             var site = SiteClient.NewAccount(out userName);
             var id = NewProject(site, "Apollo");
             site.Get("/Projects/SelectProject?projectId=" + id).Get("/Team/Add");
-            var memberId = Regex.Match(site.Html, "value=\"([0-9]+)\" /></td>\\s*<td>" + member + "<").Groups[1].Value;
+            var memberId = UserId(site, member);
 
             site.Post("/Team/Add", "userIds", memberId);
             Assert.Equal("/Team/Index", site.Path);

@@ -22,10 +22,10 @@ namespace Peak.Tests.Web
             return site.FirstId("sprintId", ">Sprint 1<");
         }
 
-        private static void SetStatus(SiteClient site, int sprint, string status)
+        private static void SetStatus(SiteClient site, int sprint, string status, string name = "Sprint 1", string velocity = "0")
         {
             site.Get("/Sprint/Edit?sprintId=" + sprint);
-            site.Post("/Sprint/Edit", "Id", sprint.ToString(), "Name", "Sprint 1", "Description", "First", "Start", Start, "End", End, "Status", status);
+            site.Post("/Sprint/Edit", "Id", sprint.ToString(), "Name", name, "Description", "First", "Start", Start, "End", End, "Status", status, "EstimatedVelocity", velocity);
         }
 
         [Fact]
@@ -44,11 +44,9 @@ namespace Peak.Tests.Web
             Assert.Equal("/Sprint/Index", site.Path);
             Assert.Contains("<h2>Sprint 1</h2>", site.Html);
 
-            site.Get("/Sprint/Edit?sprintId=" + sprint);
-            site.Post("/Sprint/Edit", "Id", sprint.ToString(), "Name", "Sprint 1", "Description", "First", "Start", Start, "End", End, "Status", "Planning", "EstimatedVelocity", "20");
+            SetStatus(site, sprint, "Planning", velocity: "20");
             Assert.Equal("20", site.Field("velocity"));
-            site.Get("/Sprint/Edit?sprintId=" + sprint);
-            site.Post("/Sprint/Edit", "Id", sprint.ToString(), "Name", "", "Description", "First", "Start", Start, "End", End, "Status", "Planning", "EstimatedVelocity", "20");
+            SetStatus(site, sprint, "Planning", "", "20");
             Assert.Contains("'Name' must not be empty.", site.Html);
             site.Get("/Sprint/Index");
             Assert.Contains("<h2>Sprint 1</h2>", site.Html);

@@ -96,7 +96,7 @@ namespace Peak.Tests.Web
                 "Password", "secret", "ReEnteredPassword", "secret");
             var site = InNewStory();
             site.Get("/Team/Add");
-            site.Post("/Team/Add", "userIds", Regex.Match(site.Html, "value=\"([0-9]+)\" /></td>\\s*<td>" + name + "<").Groups[1].Value);
+            site.Post("/Team/Add", "userIds", ProjectTests.UserId(site, name));
 
             site.Get("/Story/Index").Get("/Task/New");
             site.Post("/Task/New", "Id", "0", "Name", "Form", "RemainingEffort", "1:00", "Status", "ToDo", "AssignedTo", name);
