@@ -53,11 +53,11 @@ namespace Peak.Data{
                 // or every numeric word equals the id.
                 Disjunction disjunction = Restrictions.Disjunction();
                 Conjunction nameSearch = Restrictions.Conjunction();
-                foreach (string w in words) nameSearch.Add(SqlExpression.InsensitiveLike<Task>(p => p.Name, w, MatchMode.Anywhere));
+                foreach (string w in words) nameSearch.Add(SqlExpression.InsensitiveLike<Bug>(p => p.Name, w, MatchMode.Anywhere));
                 disjunction.Add(nameSearch);
                 
                 Conjunction descriptionSearch = Restrictions.Conjunction();
-                foreach (string w in words) descriptionSearch.Add(SqlExpression.InsensitiveLike<Task>(p => p.Description, w, MatchMode.Anywhere)); 
+                foreach (string w in words) descriptionSearch.Add(SqlExpression.InsensitiveLike<Bug>(p => p.Description, w, MatchMode.Anywhere)); 
                 disjunction.Add(descriptionSearch);
 
                 Conjunction idSearch = Restrictions.Conjunction();
@@ -66,7 +66,7 @@ namespace Peak.Data{
                 {
                     int id;
                     if (int.TryParse(w, out id)) {
-                        idSearch.Add<Task>(p => p.Id == id);
+                        idSearch.Add<Bug>(p => p.Id == id);
                         hasAnyId = true;
                     }
                 }

@@ -29,13 +29,13 @@ namespace Peak.Data
                 foreach (var token in tokens)
                 {
                     
-                    nameConj.Add(SqlExpression.InsensitiveLike<Task>(q => q.Name, token, MatchMode.Anywhere));
+                    nameConj.Add(SqlExpression.InsensitiveLike<Story>(q => q.Name, token, MatchMode.Anywhere));
                 }
                 disj.Add(nameConj);
                 var descrConj = Restrictions.Conjunction();
                 foreach (var token in tokens)
                 {
-                    descrConj.Add(SqlExpression.InsensitiveLike<Task>(q => q.Description, token, MatchMode.Anywhere));
+                    descrConj.Add(SqlExpression.InsensitiveLike<Story>(q => q.Description, token, MatchMode.Anywhere));
                 }
                 disj.Add(descrConj);
 
@@ -43,12 +43,12 @@ namespace Peak.Data
                 var categoryConj = Restrictions.Conjunction();
                 foreach (var token in tokens)
                 {
-                    categoryConj.Add(SqlExpression.InsensitiveLike<Task>(q => q.Category, token, MatchMode.Anywhere));
+                    categoryConj.Add(SqlExpression.InsensitiveLike<Story>(q => q.Category, token, MatchMode.Anywhere));
                 }
                 disj.Add(categoryConj);
 
                 //Story IDs
-                var idConj = Restrictions.Disjunction();
+                var idDisj = Restrictions.Disjunction();
                 var hasIds = false;
                 // Only tokens that parse as integers become id conditions. A token like "12"
                 // searches both the text columns and the id.
@@ -57,13 +57,13 @@ namespace Peak.Data
                     int id;
                     if (int.TryParse(idStr, out id))
                     {
-                        idConj.Add<Task>(f => f.Id == id);
+                        idDisj.Add<Story>(f => f.Id == id);
                         hasIds = true;
                     }
                 }
                 // The id group, any one of the ids, is added only when some token is numeric.
                 if (hasIds)
-                    disj.Add(idConj);
+                    disj.Add(idDisj);
 
                 c.Add(disj);
             }
@@ -77,13 +77,13 @@ namespace Peak.Data
                 // The set status flags are combined with OR, so several flags widen the result.
                 var statusDisj = Restrictions.Disjunction();
                 if (filter.Status.HasFlag(FilterStoryStatus.ToDo)) 
-                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.ToDo);
+                    statusDisj.Add<Story>(f => f.Status == StoryStatus.ToDo);
                 if (filter.Status.HasFlag(FilterStoryStatus.Verify))
-                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.Verify);
+                    statusDisj.Add<Story>(f => f.Status == StoryStatus.Verify);
                 if (filter.Status.HasFlag(FilterStoryStatus.InProgress))
-                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.InProgress);
+                    statusDisj.Add<Story>(f => f.Status == StoryStatus.InProgress);
                 if (filter.Status.HasFlag(FilterStoryStatus.Done))
-                    statusDisj.Add<Story>(f => (int)f.Status == (int)StoryStatus.Done);
+                    statusDisj.Add<Story>(f => f.Status == StoryStatus.Done);
 
                 c.Add(statusDisj);
             }

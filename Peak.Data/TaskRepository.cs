@@ -19,29 +19,29 @@ namespace Peak.Data
 		/// </summary>
 		public Page<Task> GetPage(TaskFilter filter)
 		{
-			var taskMapping = Session.CreateCriteria(typeof(Task));
-			taskMapping.Add<Task>(f => f.Project.Id == filter.ProjectId);
+			var criteria = Session.CreateCriteria(typeof(Task));
+			criteria.Add<Task>(f => f.Project.Id == filter.ProjectId);
 
 			//Filter by user
 			if (filter.AssignedTo != null)
 			{
 				// InsensitiveLike with no match mode, so AssignedTo is matched as a whole user
 				// name, not a substring.
-				taskMapping.CreateAlias("AssignedTo", "u");
-				taskMapping.Add(Restrictions.InsensitiveLike("u.UserName", filter.AssignedTo));
+				criteria.CreateAlias("AssignedTo", "u");
+				criteria.Add(Restrictions.InsensitiveLike("u.UserName", filter.AssignedTo));
 			}
 
 			//Filter by story; 0 means every story of the project
 			if (filter.StoryId != 0)
 			{
-				taskMapping.Add(Restrictions.Eq("Story.Id", (int)filter.StoryId));
+				criteria.Add(Restrictions.Eq("Story.Id", (int)filter.StoryId));
 			}
 
 			//Filter by sprint
 			if (filter.SprintId != null)
 			{
-				taskMapping.CreateAlias("Story", "s");
-				taskMapping.Add(Restrictions.Eq("s.Sprint.Id", filter.SprintId.Value));
+				criteria.CreateAlias("Story", "s");
+				criteria.Add(Restrictions.Eq("s.Sprint.Id", filter.SprintId.Value));
 			}
 
 			//Filter by quickfilter
@@ -53,93 +53,93 @@ namespace Peak.Data
 
 				// A task matches if every keyword is in its name, or every keyword is in its
 				// description, or every numeric keyword equals its id.
-				var todisjunction = Restrictions.Disjunction();
-				var conjunction = Restrictions.Conjunction();
+				var disjunction = Restrictions.Disjunction();
+				var nameSearch = Restrictions.Conjunction();
 				foreach (string keyword in keywords)
 				{
-					conjunction.Add(SqlExpression.InsensitiveLike<Task>(p => p.Name, keyword, MatchMode.Anywhere));
+					nameSearch.Add(SqlExpression.InsensitiveLike<Task>(p => p.Name, keyword, MatchMode.Anywhere));
 				}
-				todisjunction.Add(conjunction);
+				disjunction.Add(nameSearch);
 
-				var conjunction3 = Restrictions.Conjunction();
+				var descriptionSearch = Restrictions.Conjunction();
 				foreach (string keyword in keywords)
 				{
-					conjunction3.Add(SqlExpression.InsensitiveLike<Task>(p => p.Description, keyword, MatchMode.Anywhere));
+					descriptionSearch.Add(SqlExpression.InsensitiveLike<Task>(p => p.Description, keyword, MatchMode.Anywhere));
 				}
-				todisjunction.Add(conjunction3);
+				disjunction.Add(descriptionSearch);
 
-				var conjunction2 = Restrictions.Conjunction();
-				bool hasids = false;
+				var idSearch = Restrictions.Conjunction();
+				bool hasAnyId = false;
 				foreach (string keyword in keywords)
 				{
 					int id;
 					if(int.TryParse(keyword,out id))
 					{
-						conjunction2.Add<Task>(f=>f.Id == id);
-						hasids = true;
+						idSearch.Add<Task>(f=>f.Id == id);
+						hasAnyId = true;
 					}
 				}
 				
 				// Only added when a keyword parsed as an int; two different numbers can never both
 				// equal one id, so that branch then matches nothing.
-				if(hasids)
-					todisjunction.Add(conjunction2);
+				if(hasAnyId)
+					disjunction.Add(idSearch);
 				
-				taskMapping.Add(todisjunction);
+				criteria.Add(disjunction);
 			}
 
             // None is treated as "no status filter"; any other value adds one Eq per set flag.
             if (filter.Status != FilterTaskStatus.None)
             {
-                var statusdisjunction = Restrictions.Disjunction();
+                var statusDisjunction = Restrictions.Disjunction();
                 if ((filter.Status & FilterTaskStatus.ToDo) == FilterTaskStatus.ToDo)
-                    statusdisjunction.Add<Task>(f => f.Status == TaskStatus.ToDo);
+                    statusDisjunction.Add<Task>(f => f.Status == TaskStatus.ToDo);
 
                 if ((filter.Status & FilterTaskStatus.Done) == FilterTaskStatus.Done)
-                    statusdisjunction.Add<Task>(f => f.Status == TaskStatus.Done);
+                    statusDisjunction.Add<Task>(f => f.Status == TaskStatus.Done);
 
                 if ((filter.Status & FilterTaskStatus.InProgress) == FilterTaskStatus.InProgress)
-                    statusdisjunction.Add<Task>(f => f.Status == TaskStatus.InProgress);
+                    statusDisjunction.Add<Task>(f => f.Status == TaskStatus.InProgress);
 
-                taskMapping.Add(statusdisjunction);
+                criteria.Add(statusDisjunction);
             }
 
 			// Cloned before paging and ordering so the count covers every match, not just this
 			// page.
-			var countMapping = taskMapping.Clone() as ICriteria;
-			countMapping.SetProjection(Projections.RowCount());
+			var countCriteria = criteria.Clone() as ICriteria;
+			countCriteria.SetProjection(Projections.RowCount());
 
 			if (filter.PageSize != null)
 			{
 				// Page is zero-based: page 2 with size 20 skips 40 rows. A null PageSize returns
 				// every match.
-				taskMapping.SetFirstResult(filter.Page * filter.PageSize.Value);
-				taskMapping.SetMaxResults(filter.PageSize.Value);
+				criteria.SetFirstResult(filter.Page * filter.PageSize.Value);
+				criteria.SetMaxResults(filter.PageSize.Value);
 			}
 
-			var aggregator = new System.Func<string, Order>(Order.Asc);
+			System.Func<string, Order> order = Order.Asc;
 			if (filter.SortDirection == SortDirection.Desc)
-				aggregator = new System.Func<string, Order>(Order.Desc);
+				order = Order.Desc;
 
 			switch (filter.SortOrder)
 			{
 				// Name is the tie-breaker within a status, using the same direction.
 				case TaskSortOrder.Status:
-					taskMapping
-						.AddOrder<Task>(f => f.Status, aggregator)
-						.AddOrder<Task>(f => f.Name, aggregator);
+					criteria
+						.AddOrder<Task>(f => f.Status, order)
+						.AddOrder<Task>(f => f.Name, order);
 					break;
 				default:
-					taskMapping.AddOrder<Task>(f => f.Name, aggregator);
+					criteria.AddOrder<Task>(f => f.Name, order);
 					break;
 			}
 
 			// RowCount yields a single row holding an int, hence count[0] cast below.
-			var count = countMapping.List();
+			var count = countCriteria.List();
 
 			return new Page<Task>()
 			{
-				Results = taskMapping.List<Task>().ToArray(),
+				Results = criteria.List<Task>().ToArray(),
 				TotalCount = (int)count[0],
 			};
 

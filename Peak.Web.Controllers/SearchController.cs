@@ -34,30 +34,30 @@ namespace Peak.Web.Controllers
             {
                 searchModel.QuickFilter = quickFilter;
 
-                var withPageBugs = _bugRepository.GetPage(
+                var bugs = _bugRepository.GetPage(
                     new Core.BugFilter
                         {
                             QuickFilter = quickFilter,
                             ProjectId = _sessionService.ProjectId
                         });
 
-                var withPageTasks = _taskRepository.GetPage(
+                var tasks = _taskRepository.GetPage(
                     new Core.TaskFilter
                     {
                         QuickFilter = quickFilter,
                         ProjectId = _sessionService.ProjectId
                     });
 
-                var withPageStories = _storyRepository.GetPage(
+                var stories = _storyRepository.GetPage(
                     new Core.StoryFilter
                     {
                         QuickFilter = quickFilter,
                         ProjectId = _sessionService.ProjectId
                     });
 
-                searchModel.AddBugs(withPageBugs.Results);
-                searchModel.AddTasks(withPageTasks.Results);
-                searchModel.AddStory(withPageStories.Results);
+                searchModel.AddBugs(bugs.Results);
+                searchModel.AddTasks(tasks.Results);
+                searchModel.AddStory(stories.Results);
             }
 
             return View(searchModel);

@@ -101,9 +101,6 @@ namespace Peak.Web.Controllers.HtmlExtentions
         public static MvcHtmlString DeleteMany<T>(this HtmlHelper html, Expression<System.Action<T>> action, string formName) where T: Controller
         {
 
-            html.BuildUrlFromExpression(action);
-
-
             TagBuilder img = new TagBuilder("img");
             img.Attributes.Add("src", html.ResolveUrl("~/Content/Images/trash.png"));
             // confirmDeleteForm gets the message, target URL and form id in that order, matching
@@ -163,8 +160,6 @@ namespace Peak.Web.Controllers.HtmlExtentions
 
         public static MvcHtmlString AssignToMeMany<T>(this HtmlHelper html, Expression<System.Action<T>> action, string formName) where T : Controller
         {
-
-            html.BuildUrlFromExpression(action);
 
             TagBuilder img = new TagBuilder("img");
             img.Attributes.Add("src", html.ResolveUrl("~/Content/Images/assignToMe.png"));

@@ -14,8 +14,7 @@ namespace Peak.Web.Controllers.HtmlExtentions
     {
         public static MvcHtmlString PopupLink(this HtmlHelper html, string label, string popupId)
         {
-            string clientId;
-            clientId = Guid.NewGuid().ToString();
+            string clientId = Guid.NewGuid().ToString();
             TagBuilder tag = new TagBuilder("a")
             {
                 Attributes =
@@ -32,8 +31,7 @@ namespace Peak.Web.Controllers.HtmlExtentions
 
         public static MvcHtmlString PopupDropDownButton(this HtmlHelper html, string popupId)
         {
-            string clientId;
-            clientId = Guid.NewGuid().ToString();
+            string clientId = Guid.NewGuid().ToString();
 
             TagBuilder tag = new TagBuilder("img")
             {
@@ -50,8 +48,7 @@ namespace Peak.Web.Controllers.HtmlExtentions
 
         public static MvcHtmlString PopupButton(this HtmlHelper html, string label, string popupId)
         {
-            string clientId;
-            clientId = Guid.NewGuid().ToString();
+            string clientId = Guid.NewGuid().ToString();
 
             TagBuilder tag = new TagBuilder("button")
             {

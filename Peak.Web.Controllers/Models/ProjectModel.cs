@@ -28,7 +28,7 @@ namespace Peak.Web.Controllers.Models
             
         }
      
-        public ProjectModel(Project project, bool isDdefault):base(() => new ProjectModelValidator())
+        public ProjectModel(Project project, bool isDefault):base(() => new ProjectModelValidator())
         {
             Id = project.Id;
             Name = project.Name;
@@ -36,7 +36,7 @@ namespace Peak.Web.Controllers.Models
             Start = project.Start;
             End = project.End;
             DefinitionOfDone = project.DefinitionOfDone;
-            Default = isDdefault;
+            Default = isDefault;
             StoryPoints = project.StoryPoints;
             RemainingEffort = project.RemainingEffort;
         }

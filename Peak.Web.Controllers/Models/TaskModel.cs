@@ -22,7 +22,7 @@ namespace Peak.Web.Controllers.Models
         public IList<string> Categories { get; set; }
         
         /// <summary>
-        /// New tasks start Open with an empty category list, so views can list categories without a
+        /// New tasks start ToDo with an empty category list, so views can list categories without a
         /// null check.
         /// </summary>
         public TaskModel()
